@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class position_set : MonoBehaviour {
+	// Use this for initialization
+	public GameObject object1;
+	public GameObject object2;
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		// Runs every frame, so object1 overrides any other movement and mirrors object2.
+		object1.transform.position = object2.transform.position;
+		object1.transform.rotation = object2.transform.rotation;
+	}
+}
