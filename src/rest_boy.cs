@@ -21,12 +21,12 @@ public class rest_boy : MonoBehaviour {
         Debug.Log("hello");
         // Only colliders tagged "hello" count, and each is hidden after entry so it cannot
         // retrigger.
-        if (collision.collider.tag == "hello")
+        if (collision.tag == "hello")
         {
             print("aaaaaaaaaaaaaa");
 
             StartCoroutine("done");
-            collision.collider.gameObject.SetActive(false);
+            collision.gameObject.SetActive(false);
         }
        
     }

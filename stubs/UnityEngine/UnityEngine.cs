@@ -71,7 +71,6 @@ namespace UnityEngine {
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
 		public string tag => gameObject.tag;
-		public Collider collider => gameObject.GetComponent<Collider> ();
 		public new string name => gameObject.name;
 	}
 
