@@ -6,7 +6,7 @@ public class CollisionCounterThree : MonoBehaviour {
 	public GameObject PieceOne,PieceTwo,PieceThree,clone,chunks;
 	static int count;
 	public TextMesh tmCash;
-	private bool value,check;
+	private bool counted,recentlyHit;
 	// Use this for initialization
 	void Start () {
 		count = 0;
@@ -19,9 +19,9 @@ public class CollisionCounterThree : MonoBehaviour {
 	}
 
 	void OnCollisionEnter(Collision col){
-		// Only non-backwall hits count, at most one per second via check.
-		if(!check && col.collider.tag!="backwall"){
-			check = true;
+		// Only non-backwall hits count, at most one per second via recentlyHit.
+		if(!recentlyHit && col.collider.tag!="backwall"){
+			recentlyHit = true;
 			count++;
 			Debug.Log(col.collider.name);
 			Debug.Log(count);
@@ -48,7 +48,7 @@ public class CollisionCounterThree : MonoBehaviour {
 			PieceTwo.SetActive(false);
 		}
 		yield return new WaitForSeconds(1);
-		check = false;
+		recentlyHit = false;
 	}
 
 	IEnumerator last(){
@@ -57,10 +57,10 @@ public class CollisionCounterThree : MonoBehaviour {
 		GameObject.FindWithTag("e2").GetComponent<CollisionCounterThree>().enabled = false;
 		Destroy(clone,0);
 		Destroy(gameObject);
-		// value ensures this target adds to the tally once.
-		if(!value){
+		// counted ensures this target adds to the tally once.
+		if(!counted){
 			HuntProgress.target++;
-			value = true;
+			counted = true;
 		}
 		if(HuntProgress.target == HuntProgress.total_target[Application.loadedLevel]){
 			GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Success();

@@ -9,7 +9,7 @@ public class CollisionCounterTwo : MonoBehaviour {
 	/// </summary>
 	static int count;
 	public TextMesh tmCash;
-	private bool value,check;
+	private bool counted,recentlyHit;
 	// Use this for initialization
 	void Start () {
 		count = 0;
@@ -22,9 +22,9 @@ public class CollisionCounterTwo : MonoBehaviour {
 	}
 
 	void OnCollisionEnter(Collision col){
-		// Backwall hits never count; check admits one hit per second.
-		if(!check && col.collider.tag!="backwall"){
-			check = true;
+		// Backwall hits never count; recentlyHit admits one hit per second.
+		if(!recentlyHit && col.collider.tag!="backwall"){
+			recentlyHit = true;
 			count++;
 			Debug.Log(col.collider.name);
 			Debug.Log(count);
@@ -52,7 +52,7 @@ public class CollisionCounterTwo : MonoBehaviour {
 			PieceTwo.SetActive(false);
 		}
 		yield return new WaitForSeconds(1);
-		check = false;
+		recentlyHit = false;
 	}
 
 	IEnumerator last(){
@@ -62,9 +62,9 @@ public class CollisionCounterTwo : MonoBehaviour {
 		PieceFour.SetActive(false);
 		// Destroy waits until frame end, so the code below still runs.
 		Destroy(gameObject);
-		if(!value){
+		if(!counted){
 			HuntProgress.target++;
-			value = true;
+			counted = true;
 		}
 		// Success needs the tally to equal this level index's total.
 		if(HuntProgress.target == HuntProgress.total_target[Application.loadedLevel]){
