@@ -28,7 +28,7 @@ public class CollisionCounterThree : MonoBehaviour {
 			if(count == 3){
 				PieceThree.SetActive(false);
 				GameObject.FindWithTag("e2").GetComponent<BoxCollider>().enabled = false;
-				clone=(GameObject)Instantiate(chunks,col.collider.transform.position,transform.rotation);
+				clone=Instantiate(chunks,col.collider.transform.position,transform.rotation);
 				StartCoroutine("last");
 			}
 			else{

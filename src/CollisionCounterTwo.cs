@@ -32,7 +32,7 @@ public class CollisionCounterTwo : MonoBehaviour {
 				PieceThree.SetActive(false);
 				GameObject.FindWithTag("e1").GetComponent<BoxCollider>().enabled = false;
 				// Fragments spawn at the striking collider's position.
-				clone=(GameObject)Instantiate(chunks,col.collider.transform.position,transform.rotation);
+				clone=Instantiate(chunks,col.collider.transform.position,transform.rotation);
 				StartCoroutine("last");
 			}
 			else{

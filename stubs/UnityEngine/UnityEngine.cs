@@ -9,11 +9,11 @@ namespace UnityEngine {
 	public class Object {
 		public string name;
 
-		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) {
-			var copy = new GameObject (original.name + "(Clone)") { tag = ((GameObject)original).tag };
+		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object {
+			var copy = new GameObject (original.name + "(Clone)") { tag = (original as GameObject).tag };
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
-			return copy;
+			return copy as T;
 		}
 
 		public static void Destroy (Object obj, float t = 0f) {
