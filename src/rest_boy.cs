@@ -37,6 +37,6 @@ public class rest_boy : MonoBehaviour {
         parking.SetActive(false); 
         // The success dialog appears one second after the characters swap.
         yield return new WaitForSeconds(1.0f);
-        GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Success();//dialogs here!
+        GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Success();
     }
 }
